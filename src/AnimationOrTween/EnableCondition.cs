@@ -1,0 +1,11 @@
+namespace AnimationOrTween
+{
+    public enum EnableCondition
+    {
+        /// <summary>
+        /// Zero is the default of an unset field, so an unassigned value means DoNothing.
+        /// </summary>
+        DoNothing = 0,
+        EnableThenPlay = 1,
+    }
+}

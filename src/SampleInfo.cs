@@ -1,0 +1,21 @@
+using UnityEngine;
+
+//This is just a simple script to provide information for potential users
+//without the need for creating an external PDF.
+public class SampleInfo : MonoBehaviour
+{
+	/// <summary>
+	/// OnGUI can run several times per frame, so this layout is rebuilt on every call.
+	/// </summary>
+	void OnGUI ()
+	{
+		GUILayout.Label ("iTween can spin, shake, punch, move, handle audio, fade color and transparency \nand much more with each task needing only one line of code.");
+		GUILayout.BeginHorizontal ();
+		GUILayout.Label ("iTween works with C#, JavaScript and Boo. For full documentation and examples visit:");
+		// Button returns true only for the click event, so the page opens once per click.
+		if (GUILayout.Button ("http://itween.pixelplacement.com")) {
+			Application.OpenURL ("http://itween.pixelplacement.com");
+		}
+		GUILayout.EndHorizontal ();
+	}
+}
