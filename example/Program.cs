@@ -10,7 +10,7 @@ public static class Program
 	/// The ten boards, a row of cells between slashes, top row first: S start, G goal, # wall, 1 to 7
 	/// wall1 to wall7, O pit, . nothing.
 	/// </summary>
-	static readonly string[] maps = { "#S.G", "G/./S/O", "1SOG", "G.S2", "S3/./G", "4S/G.", "G./5S", "S6/O./G.", "G7/O./S.", "GOS" };
+	static readonly string[] maps = { "..1../.2.3./5#S.G/..O4./.6.7.", "G/./S/O", "1SOG", "G.S2", "S3/./G", "4S/G.", "G./5S", "S6/O./G.", "G7/O./S.", "GOS" };
 
 	public static void Main(string[] args){
 		Register();
@@ -23,6 +23,10 @@ public static class Program
 	public static void Register(){
 		Engine.Register("intro", () => new GameObject("introbutton").AddComponent<introbutton>());
 		Engine.Register("level1", Game);
+		Engine.Register("exitscene", () => {
+			new GameObject("textLabel").AddComponent<UILabel>();
+			new GameObject("exitcountlabel").AddComponent<exitcountlabel>();
+		});
 	}
 
 	static void Game(){
