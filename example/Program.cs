@@ -27,6 +27,14 @@ public static class Program
 			new GameObject("textLabel").AddComponent<UILabel>();
 			new GameObject("exitcountlabel").AddComponent<exitcountlabel>();
 		});
+		Engine.Register("samples", () => {
+			GameObject container = new GameObject("container");
+			container.AddComponent<RotateSample>();
+			GameObject cube = new GameObject("cube");
+			cube.transform.parent = container.transform;
+			cube.AddComponent<MoveSample>();
+			new GameObject("info").AddComponent<SampleInfo>();
+		});
 	}
 
 	static void Game(){

@@ -42,6 +42,7 @@ namespace UnityEngine
 			scripts.Clear();
 			routines.Clear();
 			touching.Clear();
+			shownGui = "";
 			scenes[name]();
 			foreach (MonoBehaviour script in scripts.ToList()) {
 				script.Send("Awake");
