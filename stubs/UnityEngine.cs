@@ -15,9 +15,9 @@ namespace UnityEngine
 	/// </summary>
 	public static class Engine
 	{
-		public const float Step = 0.02f;
-		public static int frame;
-		public static float time => frame * Step;
+		internal const float Step = 0.02f;
+		internal static int frame;
+		static float time => frame * Step;
 
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -181,7 +181,7 @@ namespace UnityEngine
 				return;
 			}
 			WaitForSeconds wait = body.Current as WaitForSeconds;
-			due = Engine.frame + Math.Max(1, wait == null ? 1 : (int)Math.Ceiling(wait.seconds / Engine.Step - 0.001f));
+			due = Engine.frame + (wait == null ? 1 : Math.Max(1, (int)Math.Ceiling(wait.seconds / Engine.Step - 0.001f)));
 		}
 	}
 

@@ -57,8 +57,9 @@ public class iTween : MonoBehaviour
 	}
 
 	IEnumerator Run(Hashtable args, Func<Vector3, Vector3> end){
-		if (Number(args, "delay", 0) > 0) {
-			yield return new WaitForSeconds(Number(args, "delay", 0));
+		float delay = Number(args, "delay", 0);
+		if (delay > 0) {
+			yield return new WaitForSeconds(delay);
 		}
 		Vector3 from = kind == "rotate" ? transform.eulerAngles : transform.position;
 		Vector3 to = end(from);
