@@ -55,10 +55,15 @@ namespace UnityEngine
 		/// </summary>
 		public static GameObject Prefab(GameObject root){
 			foreach (GameObject o in root.Tree()) {
-				objects.Remove(o);
-				scripts.RemoveAll(s => s.gameObject == o);
+				Unlist(o);
 			}
 			return root;
+		}
+
+		static void Unlist(GameObject o){
+			objects.Remove(o);
+			scripts.RemoveAll(s => s.gameObject == o);
+			routines.RemoveAll(r => r.owner.gameObject == o);
 		}
 
 		public static void Press(string name){
@@ -101,15 +106,14 @@ namespace UnityEngine
 			Send("LateUpdate");
 			gui.Clear();
 			Send("OnGUI");
-			if (gui.ToString().TrimEnd() != shownGui && (shownGui = gui.ToString().TrimEnd()) != "") {
-				Print(shownGui);
+			string shown = gui.ToString().TrimEnd();
+			if (shown != shownGui && (shownGui = shown) != "") {
+				Print(shown);
 			}
 			key = click = null;
 			foreach (GameObject o in doomed.SelectMany(d => d.Tree()).ToList()) {
 				o.transform.parent = null;
-				objects.Remove(o);
-				scripts.RemoveAll(s => s.gameObject == o);
-				routines.RemoveAll(r => r.owner.gameObject == o);
+				Unlist(o);
 			}
 			doomed.Clear();
 			if (nextScene != null) {
