@@ -33,7 +33,7 @@ public class GameTests
 		return GameObject.Find(name).GetComponent<UILabel>().text;
 	}
 
-	internal static string Where(string name){
+	static string Where(string name){
 		return GameObject.Find(name).transform.position.ToString();
 	}
 
