@@ -260,7 +260,7 @@ public class inputstring : MonoBehaviour {
 
 	}
 
-	private void aaa(){
+	private void restartCountDown(){
 		Debug.Log("aaa");
 		StartCoroutine(startCountDownAgain());
 	}

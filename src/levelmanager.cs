@@ -191,7 +191,7 @@ public class levelmanager : MonoBehaviour {
 
 	}
 
-	private IEnumerator gna(){
+	private IEnumerator enablePlayerColliderLater(){
 		yield return new WaitForSeconds(2);
 		GameObject.Find("player").GetComponent<BoxCollider>().enabled = true;
 		inputstring.Instance.nextLevelAlreadyLoaded = false;
