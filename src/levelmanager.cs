@@ -35,7 +35,7 @@ public class levelmanager : MonoBehaviour {
 
 	private bool setPlayerToStart = false;
 	 
-	private int playercollider;
+	private int playercolliderCountdown;
 	private bool playercollideroff = false;
 
 	void Awake(){
@@ -171,15 +171,15 @@ public class levelmanager : MonoBehaviour {
 	/// </summary>
 	void LateUpdate(){
 		if(setPlayerToStart){
-			playercollider = 2;
+			playercolliderCountdown = 2;
 			playercollideroff = true;
 		}
 
-		if(playercollideroff && playercollider > 0){
+		if(playercollideroff && playercolliderCountdown > 0){
 			Debug.Log("playercol -");
-			playercollider -= 1;
+			playercolliderCountdown -= 1;
 			setPlayerToStart = false;
-		}else if(playercollideroff && playercollider == 0){
+		}else if(playercollideroff && playercolliderCountdown == 0){
 			Debug.Log("enable col");
 			GameObject.Find("player").GetComponent<BoxCollider>().enabled = true;
 			playercollideroff = false;
