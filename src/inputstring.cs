@@ -108,26 +108,26 @@ public class inputstring : MonoBehaviour {
 	}
 
 	//translate number to string name to get the spritenanmes!
-	private string intToStringName(int a){
+	private string intToStringName(int code){
 		//NORMAL!
-		if(a == 1){
+		if(code == 1){
 			return "up";
-		}else if(a == 2){
+		}else if(code == 2){
 			return "down";
-		}else if(a == 3){
+		}else if(code == 3){
 			return "left";
-		}else if(a == 4){
+		}else if(code == 4){
 			return "right";
-		}else if(a == -1){
+		}else if(code == -1){
 			return "empty";
 		//JUMP!
-		}else if(a == 10){
+		}else if(code == 10){
 			return "jumpUp";
-		}else if(a == 20){
+		}else if(code == 20){
 			return "jumpDown";
-		}else if(a == 30){
+		}else if(code == 30){
 			return "jumpleft";
-		}else if(a == 40){
+		}else if(code == 40){
 			return "jumpRight";
 		}
 
